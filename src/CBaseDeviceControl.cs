@@ -387,7 +387,7 @@ namespace MileVia.iLinkPro.BaseDCC
         /// <summary>
         /// Allowed only from CREATED or CALIBRATED. Shutdown sets the state back to CREATED and
         /// clears the registry, and a new empty registry is then created. The state is left at
-        /// CREATED here.
+        /// CALIBRATED, the idle state.
         /// </summary>
         public virtual void Startup(ref IDvSetupCalibration aSetupCalibration)
         {
@@ -401,6 +401,7 @@ namespace MileVia.iLinkPro.BaseDCC
 
             // Create the supported Instructions collections
             this.m_collSupportedInstr = new Dictionary<string, IDvInstruction>();
+            this.m_eDCCState = enumDccStates.CALIBRATED;
 
             
         }

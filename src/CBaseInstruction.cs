@@ -26,9 +26,8 @@ namespace MileVia.iLinkPro.BaseDCC
             this.m_strIconName = strIconName;
             this.m_strMyDeviceDesignation = strMyDeviceDesignation;
             m_colUsedDevices = new List<string>();
-            // The used-device list starts with the instruction's own designation, not the device
-            // designation.
-            m_colUsedDevices.Add(this.m_strDesignation);
+            // The used-device list starts with the device designation.
+            m_colUsedDevices.Add(this.m_strMyDeviceDesignation);
             return;
         }
         #endregion
@@ -65,6 +64,7 @@ namespace MileVia.iLinkPro.BaseDCC
 
         public void set_Designation(ref String strValue)
         {
+            m_strDesignation = strValue;
         }
 
         public virtual MileVia.Shared.DCCInterfaces.IDvInstruction NewInstance()
