@@ -1,7 +1,5 @@
 // Stand-in for the maker's shared assembly MileVia.Shared.DCCInterfaces: only the members that the
 // library, its example and its tests call.
-using MileVia.Shared.GeneralInterfaces;
-
 namespace MileVia.Shared.DCCInterfaces
 {
     public enum enumOperationalMode
