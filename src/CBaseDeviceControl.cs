@@ -313,12 +313,12 @@ namespace MileVia.iLinkPro.BaseDCC
         public virtual IDvResultData ExecuteInstruction(ref IDvInstruction Instruction,
                                                         ref int StepNumber, ref object myParent)
         {
-            // The state moves to EXECUTING before the support check. An unsupported instruction
-            // therefore throws and leaves the device EXECUTING until Reset is called.
-            RaiseErrorIfIAmBusyAndSetState((ISciCallback)myParent);
-
+            // The support check comes before the state moves to EXECUTING, so an unsupported
+            // instruction throws and leaves the state unchanged.
             if (!IsDirectlySupportedInstruction(ref Instruction))
                 throw new Exception(ERROR_UNKNOWNINSTRUCTIONTYPE);
+
+            RaiseErrorIfIAmBusyAndSetState((ISciCallback)myParent);
 
             return null;
         }
@@ -352,14 +352,15 @@ namespace MileVia.iLinkPro.BaseDCC
         }
 
         /// <summary>
-        /// The flag stops the next completion from notifying the parent. It blocks the caller until
-        /// the worker finishes.
+        /// The flag stops the running task's completion from notifying the parent. It blocks the
+        /// caller until the worker finishes and then clears the flag.
         /// </summary>
         public virtual Object Abort()
         {
             m_bAbortClicked = true;
 
             WaitForWorkerThreadToFinish();
+            m_bAbortClicked = false;
             return null;
         }
 

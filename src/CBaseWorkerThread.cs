@@ -163,9 +163,10 @@ namespace MileVia.iLinkPro.BaseDCC
         /// </summary>
         public virtual void WorkerTask()
         {
-            if (null != EventTaskCompleted)
+            TaskCompleted handler = EventTaskCompleted;
+            if (null != handler)
             {
-                EventTaskCompleted(ref m_nError, ref m_szError);
+                handler(ref m_nError, ref m_szError);
             }
         }
     }

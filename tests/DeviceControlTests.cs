@@ -84,6 +84,8 @@ namespace MileVia.iLinkPro.BaseDCC.Tests
             Assert.Equal(new[] { "0/0//Shaker" }, m_Callback.Reports);
             m_Callback.Reported.Reset();
 
+            // An abort with no task running leaves the next completion to be reported.
+            m_Device.Abort();
             Assert.Equal("0/0//Shaker", ExecuteAndWait());
             m_Device.Worker.ErrorNumber = 5;
             m_Device.Worker.ErrorDescription = "Plate jammed";
