@@ -132,9 +132,7 @@ namespace MileVia.iLinkPro.BaseDCC
             // Throws InvalidCastException if the pool is not a VariablePool.
             VariablePool materialLayout = (VariablePool) iMaterialLayout;
 
-            CDeckElementInfo deckElementInfo = null;
-
-            deckElementInfo = GetDeckElementInfoFromCollection (materialLayout, materialName);
+            CDeckElementInfo deckElementInfo = GetDeckElementInfoFromCollection (materialLayout, materialName);
             if (deckElementInfo != null)
                 logicalPosition = deckElementInfo.RowOnDeck;
             return (logicalPosition);
@@ -147,8 +145,7 @@ namespace MileVia.iLinkPro.BaseDCC
             // one.
             if (iVar != null && iVar is IVDeckElementVariable)
             {
-                IVDeckElementVariable rVar = (IVDeckElementVariable) iVar;
-                return rVar.Value;
+                return ((IVDeckElementVariable) iVar).Value;
             }
             return null;
         }
@@ -180,7 +177,7 @@ namespace MileVia.iLinkPro.BaseDCC
                     {
                         // A duplicate designation makes the Add throw; the message is logged, the
                         // variable is skipped and loading goes on.
-                        materialLayout.Variables.Add ((string) DEVar.Designation, DEVar);
+                        materialLayout.Variables.Add (DEVar.Designation, DEVar);
                     }
                     catch (Exception ex)
                     {

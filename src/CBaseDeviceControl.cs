@@ -280,11 +280,9 @@ namespace MileVia.iLinkPro.BaseDCC
             // Loop through all the supported Instructions
             foreach (IDvInstruction anInstr in m_collSupportedInstr.Values)
             {
-                // Get the Instruction Type of the supported Instruction
-                Type InstructionType = anInstr.GetType();
                 // Check if the Instruction Types are equal, meaning
                 // they are the same type of Instruction
-                if (Instruction.GetType().Equals(InstructionType))
+                if (Instruction.GetType().Equals(anInstr.GetType()))
                     return (true);
             }
             // Matching is by exact runtime type, not by designation. An instance of a derived type

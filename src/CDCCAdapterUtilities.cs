@@ -12,8 +12,7 @@ namespace MileVia.iLinkPro.BaseDCC
         /// </summary>
         public static String CreateNewGUID()
         {
-            Guid newGUID = Guid.NewGuid();
-            return newGUID.ToString();
+            return Guid.NewGuid().ToString();
         }
     }
 }
