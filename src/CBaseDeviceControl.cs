@@ -230,7 +230,7 @@ namespace MileVia.iLinkPro.BaseDCC
         /// This method adds the passed Instruction to the collection of Supported Instruction,
         /// otherwise it does nothing.
         /// </summary>
-        /// <param name="objInstr">The Instruction to add to the Instrucction collection</param>        
+        /// <param name="objInstr">The Instruction to add to the Instruction collection</param>        
         protected void AddInstructionToCollection(Object objInstr)
         {
             // Cast the passed parameter to a Dv Instruction object
@@ -273,7 +273,7 @@ namespace MileVia.iLinkPro.BaseDCC
         /// This method determines if the device is capable of supporting the exact passed Instruction without
         /// Instruction customization.
         /// </summary>
-        /// <param name="pInstruction">IN : Reference to the Instruction to check on</param>
+        /// <param name="Instruction">IN : Reference to the Instruction to check on</param>
         /// <returns>"True" if the device supports the Instruction, "False" otherwise</returns>
         public bool IsDirectlySupportedInstruction(ref IDvInstruction Instruction)
         {
@@ -304,9 +304,9 @@ namespace MileVia.iLinkPro.BaseDCC
         /// <summary>
         /// This method executes the passed Instruction.
         /// </summary>
-        /// <param name="pInstruction">IN : Reference to the curent Instruction Object</param>
+        /// <param name="Instruction">IN : Reference to the current Instruction Object</param>
         /// <param name="StepNumber">IN : Current step number</param>
-        /// <param name="objParent">IN : Handle to parent/caller</param>
+        /// <param name="myParent">IN : Handle to parent/caller</param>
         /// <returns>Reference of Results of the execution</returns>
         public virtual IDvResultData ExecuteInstruction(ref IDvInstruction Instruction,
                                                         ref int StepNumber, ref object myParent)
